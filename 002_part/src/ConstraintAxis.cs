@@ -1,0 +1,12 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public enum ConstraintAxis
+{
+    X,
+
+    Y,
+
+    Z
+}
