@@ -40,9 +40,9 @@ public class Disparo : MonoBehaviour
             yield return new WaitForSeconds(0.5f);
             Enemyscript.stop = false;
             yield return new WaitForSeconds(2);
-            // Cleared only after a further two seconds, so one shot cycle lasts about 4.5 seconds.
-            disparoact = false;
         }
+        // Cleared only after a further two seconds, so one shot cycle lasts about 4.5 seconds.
+        disparoact = false;
     }
     public virtual void Main()
     {
