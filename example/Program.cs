@@ -7,8 +7,8 @@ using UnityEngine;
 public class Level
 {
     public static Level current;
-    public Joystick newgame, exit, vr;
-    public GameObject snake, hud, health, guard, vision, gun, card, door;
+    public Joystick newgame;
+    public GameObject snake, health, guard, vision, gun, card, door;
     public GameObject[] ways = new GameObject[4];
 
     public static void Build(int level)
@@ -39,8 +39,8 @@ public class Level
         var t = o.AddComponent<titulos>();
         t.disparosound = new AudioClip("disparo");
         t.newgameJoystick = l.newgame = Pad("New game", 100, 300);
-        t.EXITgameJoystick = l.exit = Pad("Exit", 100, 400);
-        t.VRgameJoystick = l.vr = Pad("VR", 300, 300);
+        t.EXITgameJoystick = Pad("Exit", 100, 400);
+        t.VRgameJoystick = Pad("VR", 300, 300);
         return l;
     }
 
@@ -52,14 +52,14 @@ public class Level
         l.snake.AddComponent<contadorvidas>();
         l.snake.AddComponent<CameraRelativeControl>();
 
-        l.hud = new GameObject("HUD");
-        l.hud.AddComponent<GUITexture>();
-        var m = l.hud.AddComponent<menu>();
+        var hud = new GameObject("HUD");
+        hud.AddComponent<GUITexture>();
+        var m = hud.AddComponent<menu>();
         m.vidasound = new AudioClip("vida");
         m.cosa = new AudioClip("click");
-        l.hud.AddComponent<pause>();
-        l.hud.AddComponent<CODEC>();
-        l.hud.AddComponent<Alarma>();
+        hud.AddComponent<pause>();
+        hud.AddComponent<CODEC>();
+        hud.AddComponent<Alarma>();
         l.health = new GameObject("health");
         l.health.AddComponent<GUITexture>();
         var v = l.health.AddComponent<vidaspantalla>();
