@@ -41,7 +41,8 @@ public class Disparo : MonoBehaviour
             Enemyscript.stop = false;
             yield return new WaitForSeconds(2);
         }
-        // Cleared only after a further two seconds, so one shot cycle lasts about 4.5 seconds.
+        // After a shot, cleared only after a further two seconds, so one shot cycle lasts about
+        // 4.5 seconds; a cycle begun with the codec open fires nothing and clears it at once.
         disparoact = false;
     }
     public virtual void Main()
