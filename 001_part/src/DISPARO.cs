@@ -14,8 +14,7 @@ public class Disparo : MonoBehaviour
 
     public virtual void OnTriggerStay(Collider other)
     {
-        bool true_ = true;
-        if (((contadorvidas.toques >> 0) != 0) && Alarma.halarma == true_ && other.tag == "Player" && disparoact == false)
+        if (((contadorvidas.toques >> 0) != 0) && Alarma.halarma == true && other.tag == "Player" && disparoact == false)
         {
             // Set before starting the coroutine so later trigger frames start no second one until
             // the shot cycle clears it.
@@ -25,8 +24,7 @@ public class Disparo : MonoBehaviour
     }
     public virtual IEnumerator disparo()
     {
-        bool true_ = true;
-        if (!CODEC.codecbutton && disparoact == true_)
+        if (!CODEC.codecbutton && disparoact == true)
         {
             yield return new WaitForSeconds(2);
             Rigidbody clone = null;

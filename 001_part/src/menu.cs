@@ -48,7 +48,6 @@ public class menu : MonoBehaviour
 
     public void OnGUI()
     {
-        bool verdadero = true;
 
         // The whole menu is hidden while the codec is open.
         if (!CODEC.codecbutton)
@@ -76,7 +75,7 @@ public class menu : MonoBehaviour
 
             // The open list stacks each choice 80 pixels below the previous one, under the ITEMS
             // button.
-            if (pauseITEM == verdadero)
+            if (pauseITEM == true)
             {
                 if (GUI.Button(new Rect(150, 80, 120, 80), "BOX", BOXStyle))
                 {
@@ -119,7 +118,7 @@ public class menu : MonoBehaviour
             }
 
             // The weapon list uses the same 80-pixel stacking under the ARMS button.
-            if (pause == verdadero)
+            if (pause == true)
             {
                 if (GUI.Button(new Rect(20, 80, 120, 80), "SOCCOM  :" + balaspistola, SOCOMStyle))
                 {

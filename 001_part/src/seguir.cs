@@ -47,7 +47,6 @@ public class seguir : MonoBehaviour
     // Update is called once per frame
     public void Update()
     {
-        bool verdadero = true;
 
 
         if (!CODEC.codecbutton)
@@ -62,7 +61,7 @@ public class seguir : MonoBehaviour
             }
 
             //Rotate towards the target
-            if (atras == verdadero && stop != true && muriendo == false)
+            if (atras == true && stop != true && muriendo == false)
             {
                 enemy.animation.Play("atras", PlayMode.StopAll);
 
@@ -78,7 +77,7 @@ public class seguir : MonoBehaviour
             }
 
             // A raised alarm overrides the patrol, and the guard runs at the player instead.
-            if (Alarma.halarma == verdadero &&  atras != true && stop != true && muriendo == false)
+            if (Alarma.halarma == true &&  atras != true && stop != true && muriendo == false)
             {
                 enemy.animation.Play("run", PlayMode.StopAll);
 
@@ -153,7 +152,6 @@ public class seguir : MonoBehaviour
     /// </summary>
     public IEnumerator OnCollisionEnter(Collision collision)
     {
-        bool verdadero = true;
 
         // Each bullet takes one vida and staggers the guard for 2 seconds. With vida 3, the third
         // hit reaches 0 and Update starts the death.
@@ -241,7 +239,7 @@ public class seguir : MonoBehaviour
 
         }
 
-        if (collision.transform.tag == "pared" && atras == verdadero)
+        if (collision.transform.tag == "pared" && atras == true)
             atras = false;
     }
 
@@ -253,15 +251,14 @@ public class seguir : MonoBehaviour
 
     public  IEnumerator muriendofucntion()
     {
-        bool verdadero = true;
         stop = true;
         AudioSource.PlayClipAtPoint(diesound, transform.position);
         // Removing the rigidbody and vision stops further collisions and sightings while the death
         // animation plays.
         Destroy(this.rigidbody);
         Destroy(vision);
-        Alarma.contando = verdadero;
-        if (ahorcado == verdadero)
+        Alarma.contando = true;
+        if (ahorcado == true)
             enemy.animation.Play("ahorcado", PlayMode.StopAll);
         else enemy.animation.Play("die2", PlayMode.StopAll);
 
