@@ -14,7 +14,7 @@ public class Disparo : MonoBehaviour
 
     public virtual void OnTriggerStay(Collider other)
     {
-        if (((contadorvidas.toques >> 0) != 0) && Alarma.halarma == true && other.tag == "Player" && disparoact == false)
+        if (contadorvidas.toques != 0 && Alarma.halarma == true && other.tag == "Player" && disparoact == false)
         {
             // Set before starting the coroutine so later trigger frames start no second one until
             // the shot cycle clears it.

@@ -206,8 +206,7 @@ public class seguir : MonoBehaviour
 
         }
 
-        // Shifting by zero leaves the value unchanged, so this only tests that toques is not 0.
-        if (collision.transform.tag == "Player" && contadorvidas.toques >> 0 != 0 && CameraRelativeControl.stop != true)
+        if (collision.transform.tag == "Player" && contadorvidas.toques != 0 && CameraRelativeControl.stop != true)
         {
             // If the player is mid-jump, the guard is knocked down instead of punching.
             if (snake.animation.IsPlaying("jump"))
