@@ -27,8 +27,7 @@ public class Disparo : MonoBehaviour
         if (!CODEC.codecbutton && disparoact == true)
         {
             yield return new WaitForSeconds(2);
-            Rigidbody clone = null;
-            clone = (Rigidbody)Instantiate(projectile, enemy.transform.position, enemy.transform.rotation);
+            Rigidbody clone = (Rigidbody)Instantiate(projectile, enemy.transform.position, enemy.transform.rotation);
             AudioSource.PlayClipAtPoint(disparosound, transform.position);
             clone.velocity = enemy.transform.TransformDirection(Vector3.forward * speed);
             seguir Enemyscript = (seguir)enemypadre.GetComponent(typeof(seguir));

@@ -222,10 +222,9 @@ public class seguir : MonoBehaviour
                 enemy.animation.Play("punch", PlayMode.StopAll);
                 stop = true;
 
-                Rigidbody clone = null;
                 // The punch spawns the projectile at the guard and sends it along the guard's
                 // forward at speed units per second.
-                clone = (Rigidbody)Instantiate(projectile, enemy.transform.position, transform.rotation);
+                Rigidbody clone = (Rigidbody)Instantiate(projectile, enemy.transform.position, transform.rotation);
                 clone.velocity = enemy.transform.TransformDirection(Vector3.forward * speed);
 
                 yield return new WaitForSeconds(1F);
