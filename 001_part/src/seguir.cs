@@ -54,7 +54,7 @@ public class seguir : MonoBehaviour
 
             if (vida <= 0 && muriendo == false)
             {
-                StartCoroutine( muriendofucntion() );
+                StartCoroutine( muriendofunction() );
                 // muriendo is set right after the coroutine starts, so the death sequence runs
                 // only once.
                 muriendo = true;
@@ -247,7 +247,7 @@ public class seguir : MonoBehaviour
         atras = false;
     }
 
-    public  IEnumerator muriendofucntion()
+    public  IEnumerator muriendofunction()
     {
         stop = true;
         AudioSource.PlayClipAtPoint(diesound, transform.position);
