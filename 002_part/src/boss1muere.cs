@@ -12,10 +12,10 @@ public class boss1muere : MonoBehaviour
 
     public virtual void Update()
     {
-        seguir j = ((seguir)(Enemy.GetComponent(typeof(seguir))));
+        seguir Enemyscript = (seguir)Enemy.GetComponent(typeof(seguir));
         // Any health at or below zero loads scene 8, and it is checked again every frame while
         // that holds.
-        if (!(j.vida > 0))
+        if (!(Enemyscript.vida > 0))
         {
             Application.LoadLevel(8);
         }
